@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Common.HorizonControl.Views
+{
+    public partial class HorizonView : UserControl
+    {
+        public HorizonView()
+        {
+            InitializeComponent();
+        }
+    }
+}
