@@ -5,28 +5,23 @@ using System.Windows;
 using System.Windows.Media;
 using Common.Core.Extensions;
 using Common.Core.Interfaces;
-using Common.Core.Interfaces.Brush;
 using Common.Core.Interfaces.Filters;
 using Common.Core.Managers;
 using Common.Core.Models.Brush;
 using Common.Infrastructure.Enums;
 using Common.Infrastructure.Events.TopToolbarEnabledEvents;
 using Common.Infrastructure.Logics;
-using Common.Infrastructure.Settings;
 using Common.Filters.Events;
 using Common.Core.DataModels.Parameters;
 using Common.Filters.Interfaces;
 using Common.Filters.Models;
 using System.Collections.Concurrent;
-using Common.Core.Localization;
 using Common.Core.Interfaces.ImageView;
 using MiplWrapper;
 using Prism.Events;
 using Common.Core.Events.DocumentEvents;
 using Common.Infrastructure.Control;
-using Prism.Logging;
 using Common.Infrastructure.Models.FlipRotate;
-using Common.Core.Models;
 
 namespace Common.HorizonControl.Models
 {
@@ -135,6 +130,7 @@ namespace Common.HorizonControl.Models
         private void OnSkyReplacementFilterChanged(FilterChangedParameters param)
         {
             _filterModel = param.Filter;
+            _detectedHorizonDefault = GetDefaultValue(param.SuggestedParameters, DetectedHorizonName);
             _detectedHorizon = _filterModel.GetDTO().Effects.FirstOrDefault(effect => effect.ParamName == DetectedHorizonName);
             _horizonRotation = _filterModel.GetDTO().Effects.FirstOrDefault(effect => effect.ParamName == SkyHorizonRotationName);
             _horizonSmooth = _filterModel.GetDTO().Effects.FirstOrDefault(effect => effect.ParamName == SkyHorizonSmoothName);

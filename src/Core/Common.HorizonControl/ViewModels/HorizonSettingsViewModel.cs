@@ -1,8 +1,5 @@
-using Common.Core.Interfaces.Brush;
-using Common.Core.Interfaces.Firestarter;
 using Common.Filters.Interfaces;
 using Common.HorizonControl.Models;
-using Common.Infrastructure.Events.ContainerControlButtonEvents;
 using Common.Infrastructure.Logics;
 using Common.UI.ViewModels.BrushSettings;
 using Prism.Commands;

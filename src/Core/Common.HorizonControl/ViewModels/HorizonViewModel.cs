@@ -4,7 +4,6 @@ using Common.Core.Interfaces;
 using Common.Core.Interfaces.Filters;
 using Common.Core.Interfaces.ImageView;
 using Common.Core.Models.Zoom.Points;
-using Common.Filters.Factories;
 using Common.Infrastructure.ApplicationEnvironment;
 using Common.Infrastructure.Enums;
 using Common.Filters.Interfaces;
@@ -14,7 +13,6 @@ using Common.UI.Helpers;
 using Prism.Commands;
 using System.Windows.Media;
 using Common.Core.DataModels.Parameters;
-using Common.Infrastructure.Extensions;
 using System.Windows;
 
 namespace Common.HorizonControl.ViewModels

@@ -1,0 +1,9 @@
+using Common.Core.Interfaces.Filters;
+
+namespace Common.Core.DataModels.Parameters
+{
+    public class EffectUpdatedParameters
+    {
+        public IEffectDTO Effect { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Core.Interfaces.Filters
+{
+    public interface IEffectDTO
+    {
+        string ParamName { get; }
+
+        double Value { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Core.Managers;
+
+namespace Common.Core.Interfaces
+{
+    public interface IImageDocument
+    {
+        FlipRotateImageManager FlipRotateImageManager { get; }
+    }
+}

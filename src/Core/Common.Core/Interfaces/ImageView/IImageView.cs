@@ -1,0 +1,7 @@
+namespace Common.Core.Interfaces.ImageView
+{
+    public interface IImageView
+    {
+        IImageViewModel ViewModel { get; }
+    }
+}

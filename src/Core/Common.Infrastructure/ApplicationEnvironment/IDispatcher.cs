@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Infrastructure.ApplicationEnvironment
+{
+    public interface IDispatcher
+    {
+        void BeginInvoke(Action action);
+    }
+}

@@ -1,0 +1,11 @@
+using Prism.Events;
+
+namespace Common.Infrastructure.Control
+{
+    public class EventContainer
+    {
+        public static EventContainer EventInstance { get; } = new EventContainer();
+
+        public IEventAggregator EventAggregator { get; } = new EventAggregator();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Enums
+{
+    public enum ZoomModeEnum
+    {
+        Fit
+    }
+}

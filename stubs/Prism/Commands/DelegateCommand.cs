@@ -1,0 +1,32 @@
+// Stand-in for the Prism library, which no registry here serves: only what this project calls.
+using System;
+using System.Windows.Input;
+
+namespace Prism.Commands
+{
+    public class DelegateCommand<T> : ICommand
+    {
+        private readonly Action<T> _execute;
+
+        public DelegateCommand(Action<T> execute)
+        {
+            _execute = execute;
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+
+        public void Execute(object parameter)
+        {
+            _execute((T)parameter);
+        }
+    }
+}

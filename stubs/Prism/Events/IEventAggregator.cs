@@ -1,0 +1,8 @@
+// Stand-in for the Prism library, which no registry here serves: only what this project calls.
+namespace Prism.Events
+{
+    public interface IEventAggregator
+    {
+        TEvent GetEvent<TEvent>() where TEvent : EventBase, new();
+    }
+}

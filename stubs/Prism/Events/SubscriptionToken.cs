@@ -1,0 +1,7 @@
+// Stand-in for the Prism library, which no registry here serves: only what this project calls.
+namespace Prism.Events
+{
+    public class SubscriptionToken
+    {
+    }
+}
