@@ -166,7 +166,7 @@ namespace Common.HorizonControl.Models
                     if (flipRotate != null && FlipRotateHelper.CheckForFlipRotate(flipRotate.FlipRotateInfo))
                     {
                         var imageSettings = Document.FlipRotateImageManager.FlipRotateInfo;
-                        FlipRotateHelper.InvertFlipRotateTransformPoint(controlCenterPoint, imageSettings);
+                        controlCenterPoint = FlipRotateHelper.InvertFlipRotateTransformPoint(controlCenterPoint, imageSettings);
                         SetCenterPointFromCore?.Invoke(controlCenterPoint);
                     }
                     else
@@ -182,7 +182,7 @@ namespace Common.HorizonControl.Models
                     if (flipRotate != null && FlipRotateHelper.CheckForFlipRotate(flipRotate.FlipRotateInfo))
                     {
                         var imageSettings = flipRotate.FlipRotateInfo;
-                        FlipRotateHelper.InvertFlipRotateTransformAngle(angleRadians, imageSettings);
+                        angleRadians = FlipRotateHelper.InvertFlipRotateTransformAngle(angleRadians, imageSettings);
                         SetRotationFromCore?.Invoke(angleRadians);
                     }
                     else
