@@ -51,7 +51,7 @@ namespace Common.HorizonControl.Models
         {
             _flipRotateInfo = new FlipRotateInfo();
             _eventAggregator = EventContainer.EventInstance.EventAggregator;
-            _eventAggregator.GetEvent<Filters.Events.FiltersEvents.SkyReplacementFilterChanged>().Subscribe(OnSkyReplacementFilterChanged, ThreadOption.UIThread);
+            _eventAggregator.GetEvent<FiltersEvents.SkyReplacementFilterChanged>().Subscribe(OnSkyReplacementFilterChanged, ThreadOption.UIThread);
         }
 
         public override void OnNavigateTo(IImageDocument document)
@@ -81,8 +81,7 @@ namespace Common.HorizonControl.Models
             var point = new Point(0.5, verticalOffset);
             SetCenterPointFromCore?.Invoke(point);
             SetSmoothFromCore?.Invoke(smoothValue);
-            var radianAngle = angle;
-            SetRotationFromCore?.Invoke(radianAngle);
+            SetRotationFromCore?.Invoke(angle);
         }
 
         private TransformGroup GetTransform()
@@ -165,8 +164,7 @@ namespace Common.HorizonControl.Models
 
                     if (flipRotate != null && FlipRotateHelper.CheckForFlipRotate(flipRotate.FlipRotateInfo))
                     {
-                        var imageSettings = Document.FlipRotateImageManager.FlipRotateInfo;
-                        controlCenterPoint = FlipRotateHelper.InvertFlipRotateTransformPoint(controlCenterPoint, imageSettings);
+                        controlCenterPoint = FlipRotateHelper.InvertFlipRotateTransformPoint(controlCenterPoint, flipRotate.FlipRotateInfo);
                         SetCenterPointFromCore?.Invoke(controlCenterPoint);
                     }
                     else
@@ -181,8 +179,7 @@ namespace Common.HorizonControl.Models
 
                     if (flipRotate != null && FlipRotateHelper.CheckForFlipRotate(flipRotate.FlipRotateInfo))
                     {
-                        var imageSettings = flipRotate.FlipRotateInfo;
-                        angleRadians = FlipRotateHelper.InvertFlipRotateTransformAngle(angleRadians, imageSettings);
+                        angleRadians = FlipRotateHelper.InvertFlipRotateTransformAngle(angleRadians, flipRotate.FlipRotateInfo);
                         SetRotationFromCore?.Invoke(angleRadians);
                     }
                     else
