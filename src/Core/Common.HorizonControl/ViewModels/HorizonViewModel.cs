@@ -181,13 +181,11 @@ namespace Common.HorizonControl.ViewModels
 
         private IControlSettings CreateControlSettings()
         {
-            var isCanCompare = false;
-            var isCanQuickCopy = true;
             var controlSettings = new ControlSettings(null)
             {
                 ControlType = NavigationToViewEnum.GraduatedFilter,
-                IsCanQuickCompare = isCanQuickCopy,
-                IsCanCompare = isCanCompare,
+                IsCanQuickCompare = true,
+                IsCanCompare = false,
                 StartZoomMode = ZoomModeEnum.Fit,
                 StartDraw = OnStartDraw
             };
